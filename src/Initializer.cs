@@ -15,6 +15,7 @@ public class Initializer : MonoBehaviour
     {
         // Runs in Awake so Globals such as hasRemoveAds are loaded before Start checks them.
         SaveManager.LoadSettings();
+        SaveManager.LoadUpgrades();
     }
 
     // Use this for initialization
