@@ -27,14 +27,19 @@ public static class Player
 
 	public static void Run(TextReader input, TextWriter output, string savesFile)
 	{
+		Start(output, savesFile);
+		string line;
+		while (!PlayerLoop.quit && (line = input.ReadLine()) != null)
+			Command(line);
+		PlayerPrefs.Save();
+	}
+
+	public static void Start(TextWriter output, string savesFile)
+	{
 		PlayerLoop.output = output;
 		PlayerPrefs.Load(savesFile);
 		PlayerLoop.buildScene = Scenes.Build;
 		PlayerLoop.Load("Initializer");
-		string line;
-		while (!PlayerLoop.quit && (line = input.ReadLine()) != null)
-			Command(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
-		PlayerPrefs.Save();
 	}
 
 	static float Number(string[] words, int i)
@@ -42,8 +47,9 @@ public static class Player
 		return float.Parse(words[i], CultureInfo.InvariantCulture);
 	}
 
-	static void Command(string[] words)
+	public static void Command(string line)
 	{
+		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0 || words[0].StartsWith("#"))
 			return;
 		PlayerLoop.Print("> " + string.Join(" ", words));
