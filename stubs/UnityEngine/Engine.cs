@@ -86,11 +86,6 @@ namespace UnityEngine
 
 		public static Touch[] touches { get { return finger.HasValue ? new Touch[] { finger.Value } : new Touch[0]; } }
 
-		public static void SetTouch(TouchPhase phase, float x, float y)
-		{
-			finger = new Touch { phase = phase, position = new Vector2(x, y) };
-		}
-
 		internal static void EndFrame()
 		{
 			escapeDown = false;
