@@ -76,6 +76,7 @@ public class GameManager : MonoBehaviour
     private Transform wowText_Time_Transform;
 
     private UIPanel wowPanel_Coins;
+    private Dictionary<Transform, IEnumerator> wowMoves = new Dictionary<Transform, IEnumerator>();
 
     private InGameInputManager inputManager;
     private bool willContinueFree = false; //indicates is user will watch an ad, true if he watches
@@ -260,6 +261,8 @@ public class GameManager : MonoBehaviour
     {
         bool videoAvailable = VideoAdManager.IsVideoAvailable();
         buttonFreeCoins.SetActive(videoAvailable);
+        // A free continue whose video never finished no longer waits: a video now pays coins.
+        willContinueFree = false;
 
         gameOverMenu.SetActive(true);
 
@@ -495,7 +498,11 @@ public class GameManager : MonoBehaviour
         wowTransform.localPosition = new Vector3(wowTransform.localPosition.x, yPos, wowTransform.localPosition.z);
         wowTransform.localPosition = new Vector3(0, wowTransform.localPosition.y, wowTransform.localPosition.z);
 
-        StartCoroutine(moveWow(wowTransform, wowLabel, wowPanel, 120, 0.2f));
+        // A reused pop-up's earlier animation stops, so only one moves and fades it.
+        if (wowMoves.ContainsKey(wowTransform))
+            StopCoroutine(wowMoves[wowTransform]);
+        wowMoves[wowTransform] = moveWow(wowTransform, wowLabel, wowPanel, 120, 0.2f);
+        StartCoroutine(wowMoves[wowTransform]);
     }
 
     /// <summary>
@@ -583,12 +590,12 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The first continue only starts a video. Play resumes in didCompleteRewardedVideoEvent, and
-    /// the free continue doesn't raise continueCost.
+    /// The first continue, with a video ready, only starts a video. Play resumes in
+    /// didCompleteRewardedVideoEvent, and the free continue doesn't raise continueCost.
     /// </summary>
     public void continueGamePressed()
     {
-        if (canContinueFree)
+        if (canContinueFree && VideoAdManager.IsVideoAvailable())
         {
             freeVideoPressed();
             willContinueFree = true;

@@ -65,6 +65,9 @@ public class InGameInputManager : MonoBehaviour
                                 screenJoystickTouched = true;
                                 hitJoystick = true;
                                 screenJoystickStartPoint = t.position;
+                                // A new centre starts undeflected.
+                                verticalAxis = 0;
+                                horizontalAxis = 0;
                             }
                         }
                         else

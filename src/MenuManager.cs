@@ -255,14 +255,15 @@ public class MenuManager : MonoBehaviour {
 	}
 	
 	public void notEnoughCoins() {
-		// This flag is only cleared by plusCoinPressed, so it stays set after returning to the
-		// shop.
+		// This flag is cleared by plusCoinPressed and notEnoughCoinsForLevel, so it stays set after
+		// returning to the shop.
 		openedBuyCoinsFromNoCoins = true;
 		openDialog(buyCoinsDialog);
 	}
 	
 	public void notEnoughCoinsForLevel() {
 		openedBuyCoinsFromNoCoinsToLevel = true;
+		openedBuyCoinsFromNoCoins = false;
 		openDialog(buyCoinsDialog);
 	}
 	

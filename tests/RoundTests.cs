@@ -1,5 +1,8 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 public class RoundTests
@@ -96,6 +99,40 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void WithoutAVideoTheContinueChargesGemsAndAnUnfinishedVideoLeavesTheCoinsVideoPaying()
+	{
+		Game g = Game.InMenu();
+		g.Call("SaveManager", "AddGem", 5);
+		g.Do("playPressed", "level1Pressed", "wait 0.1");
+		foreach (string[] video in new[] { new[] { "Chartboost", "rewarded video" }, new[] { "AdColony", "video" }, new[] { "UnityEngine.Advertisements.Advertisement", "rewardedVideoZone" } })
+		{
+			object ads = g.Type(video[0]).GetField("ads", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			((HashSet<string>)Game.Field(ads, "ready")).Remove(video[1]);
+		}
+		g.Do("wait 60");
+		Assert.Equal("continueCostLabel \"1\"", g.Shown("continueCostLabel"));
+		g.Do("continueGamePressed");
+		Assert.Equal(5, g.Get("Globals", "totalGems"));
+		Assert.Null(g.Shown("continueDialog"));
+
+		// A video is ready again; the free continue's video starts but never reports that it finished.
+		g.Call("TPChartboostManager", "CacheVideo");
+		g.Do("wait 40.1");
+		Assert.NotNull(g.Shown("freeLabel"));
+		object manager = g.Component("GameManager", "GameManager");
+		manager.GetType().GetMethod("continueGamePressed").Invoke(manager, null);
+		g.Type("UnityEngine.PlayerLoop").GetField("later", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<Action>());
+		g.Call("TPChartboostManager", "CacheVideo");
+		g.Do("wait 0.1", "continueGamePressed", "wait 40.1", "skipPressed");
+		Assert.Equal(3, g.Get("Globals", "totalGems"));
+		int money = (int)g.Get("Globals", "totalMoney");
+		g.Do("freeVideoPressed", "wait 0.1");
+		Assert.Equal(money + 50, g.Get("Globals", "totalMoney"));
+		Assert.Null(g.Shown("continueDialog"));
+		Assert.NotNull(g.Shown("gameOverMenu"));
+	}
+
+	[Fact]
 	public void TouchDrivesTheJoystickOrFiresAndTiltReadsTheAccelerometer()
 	{
 		Game g = Game.InRound();
@@ -105,6 +142,8 @@ public class RoundTests
 		g.Do("drag 600 550", "wait 0.1");
 		Assert.Equal("joystick at (-321.4, 7.1, -1)", g.Shown("joystick"));
 		Assert.Equal("joystickBorder at (-398.2, -28.4, -1)", g.Shown("joystickBorder"));
+		g.Do("release", "touch 400 500", "wait 1");
+		Assert.Equal("joystick at (-398.2, -28.4, -1)", g.Shown("joystick"));
 		g.Do("release", "wait 0.1");
 		Assert.Null(g.Shown("joystick"));
 		Assert.Null(g.Shown("joystickBorder"));

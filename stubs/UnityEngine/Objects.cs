@@ -198,6 +198,12 @@ namespace UnityEngine
 		{
 			PlayerLoop.Start(this, (IEnumerator)PlayerLoop.Find(GetType(), methodName).Invoke(this, null));
 		}
+
+		/// <summary>Stops the routine that StartCoroutine was given.</summary>
+		public void StopCoroutine(IEnumerator routine)
+		{
+			PlayerLoop.Stop(routine);
+		}
 	}
 
 	public class WaitForSeconds

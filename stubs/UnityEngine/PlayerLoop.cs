@@ -111,6 +111,11 @@ namespace UnityEngine
 			Step(r);
 		}
 
+		internal static void Stop(IEnumerator steps)
+		{
+			routines.RemoveAll(r => r.steps == steps);
+		}
+
 		private static void Step(Routine r)
 		{
 			bool more;
