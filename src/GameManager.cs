@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Runs one timed round: countdown, combo scoring, the continue dialog, game over, and the purchase

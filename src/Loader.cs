@@ -1,6 +1,4 @@
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Intermediate scene that loads GameManager.levelToLoad.
