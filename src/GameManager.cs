@@ -257,8 +257,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void playGameOver()
     {
-        bool videoAvailable = VideoAdManager.IsVideoAvailable();
-        buttonFreeCoins.SetActive(videoAvailable);
+        buttonFreeCoins.SetActive(VideoAdManager.IsVideoAvailable());
         // A free continue whose video never finished no longer waits: a video now pays coins.
         willContinueFree = false;
 

@@ -55,8 +55,7 @@ public class InGameInputManager : MonoBehaviour
                 {
 
                     case TouchPhase.Began:
-                        bool onJoystickSide = IsPositionInJoystickSide(t.position);
-                        if (onJoystickSide)
+                        if (IsPositionInJoystickSide(t.position))
                         {
                             // Only the first left-side touch sets the centre. Later touches don't
                             // move it.
@@ -79,8 +78,7 @@ public class InGameInputManager : MonoBehaviour
                         break;
 
                     case TouchPhase.Moved:
-                        bool inJoystickSide = IsPositionInJoystickSide(t.position);
-                        if (inJoystickSide)
+                        if (IsPositionInJoystickSide(t.position))
                         {
                             // Both axes are divided by screen height, so equal pixel drags give
                             // equal deflection. With several left-side touches, the last one
@@ -103,8 +101,7 @@ public class InGameInputManager : MonoBehaviour
                         break;
 
                     case TouchPhase.Stationary:
-                        bool inJoystickSide_Still = IsPositionInJoystickSide(t.position);
-                        if (inJoystickSide_Still)
+                        if (IsPositionInJoystickSide(t.position))
                         {
                             screenJoystickTouched = true;
                             hitJoystick = true;
