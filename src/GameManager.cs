@@ -278,10 +278,10 @@ public class GameManager : MonoBehaviour
         PlayGameServices.submitScore(Globals.leaderBoardID, score, string.Empty);
 
         //FLURRY
-        Dictionary<string, string> event1 = new Dictionary<string, string>();
-        event1.Add("level", Globals.curLevelName);
-        event1.Add("coins", totalEarnedCoins.ToString());
-        FlurryAnalytics.logEvent("game_finished", event1);
+        Dictionary<string, string> gameFinishedParams = new Dictionary<string, string>();
+        gameFinishedParams.Add("level", Globals.curLevelName);
+        gameFinishedParams.Add("coins", totalEarnedCoins.ToString());
+        FlurryAnalytics.logEvent("game_finished", gameFinishedParams);
 
         TPQuestManager.incrementCoinsEvent(totalEarnedCoins);
         TPQuestManager.incrementMakeComboEvent(totalCombos);

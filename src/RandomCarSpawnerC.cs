@@ -47,10 +47,10 @@ public class RandomCarSpawnerC : MonoBehaviour {
 		initTraffic(5);
 	}
 	
-	void initTraffic(int kacTane) {
+	void initTraffic(int count) {
 		Transform tr;
 		TrafficMoverC tm;
-		for (int i = 0;  i < kacTane; i++) {
+		for (int i = 0;  i < count; i++) {
 			tr = (Transform)Instantiate(traffics[i]);
 			tm = tr.gameObject.GetComponent<TrafficMoverC>();
 			tm.setPosZ(-2000);
